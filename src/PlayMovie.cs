@@ -1,0 +1,50 @@
+using UnityEngine;
+using System.Collections;
+
+public class PlayMovie : MonoBehaviour {
+	public MovieTexture movie;
+	public AudioSource soAudio;
+
+    public float duration = 21f;
+    public TextAppear text;
+
+    private bool joe = true;
+    private bool movieStarted;
+	private bool loading;
+
+	public bool outro;
+
+    void Start ()
+    {
+        movieStarted = false;
+        loading = false;
+
+    }
+
+    public void StartMovie()
+    {
+        movie.Play();
+        movieStarted = true;
+        soAudio.Play();
+        joe = false;
+    }
+
+    public IEnumerator ReLoadStart()
+    {
+        // The text object fades the mixer volume while the scene controller loads, so audio goes
+        // silent during the transition.
+        text.GetComponent<TextAppear>().StartCoroutine("FadeOff");
+        yield return GameObject.Find("Ruler").GetComponent<SceneController>().StartCoroutine("ReLoadS");
+    }
+
+    public IEnumerator LoadRoomOne()
+    {
+        text.GetComponent<TextAppear>().StartCoroutine("FadeOff");
+        yield return GameObject.Find("Ruler").GetComponent<SceneController>().StartCoroutine("LoadR1");
+    }
+
+    public bool GetMovieStarted()
+    {
+        return movieStarted;
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// Registers a builder for each build index; the host loads scene 0 itself.
+public static partial class Scenes
+{
+    public static void Register()
+    {
+        Host.RegisterScene(0, "Scene0", Scene0);
+    }
+
+    // Scene 0: the Ruler, which drives every scene change, and the fade overlays.
+    static void Scene0()
+    {
+        Build.Make("Ruler").AddComponent<SceneController>();
+        GameObject canvas = Build.Make("Canvas_Fade");
+        Image fade = Build.Make("FadeImage", parent: canvas.transform).AddComponent<Image>();
+        fade.color = new Color(0, 0, 0, 1);
+        Build.Make("Fading").AddComponent<Fading>().fadeTexture = new Texture2D { name = "Black" };
+    }
+}

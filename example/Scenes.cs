@@ -7,6 +7,11 @@ public static partial class Scenes
     public static void Register()
     {
         Host.RegisterScene(0, "Scene0", Scene0);
+        Host.RegisterScene(1, "StartScreen", Scene1);
+        Host.RegisterScene(2, "Intro", Scene2);
+        Host.RegisterScene(3, "R1", Scene3);
+        Host.RegisterScene(4, "M1", Scene4);
+        Host.RegisterScene(5, "Outro", Scene5);
     }
 
     // Scene 0: the Ruler, which drives every scene change, and the fade overlays.

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static void Scene2()
+    {
+    }
+}

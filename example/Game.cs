@@ -115,7 +115,10 @@ public class Game
         if (g.GetComponent<Image>() is Image i) parts.Add("image " + (i.sprite == null ? "-" : i.sprite.name) + " " + i.color + (i.enabled ? "" : " hidden"));
         if (g.GetComponent<SpriteRenderer>() is SpriteRenderer s) parts.Add("sprite " + (s.sprite == null ? "-" : s.sprite.name) + " " + s.color + (s.enabled ? "" : " hidden"));
         if (g.GetComponent<Button>() is Button b) parts.Add(b.interactable ? "interactable" : "not interactable");
-        if (g.GetComponent<AudioSource>() is AudioSource a) parts.Add("sound " + (a.isPlaying ? "playing " : a.isPaused ? "paused " : "stopped ") + (a.clip == null ? "-" : a.clip.name));
+        if (g.GetComponent<AudioSource>() is AudioSource a) parts.Add("sound " + (a.isPlaying ? "playing " : a.isPaused ? "paused " : "stopped ") + (a.clip == null ? "-" : a.clip.name) + (a.isPlaying ? " at " + a.time.ToString("0.0", CultureInfo.InvariantCulture) + " s" : "") + (a.volume < 1 ? " volume " + a.volume.ToString("0.00", CultureInfo.InvariantCulture) : ""));
+        if (g.GetComponent<PlayMovie>() is PlayMovie p) parts.Add("movie " + p.movie.name + (p.movie.isPlaying ? " playing" : " stopped"));
+        if (g.GetComponent<TextAppear>() is TextAppear ta && ta.mixer.GetFloat("MasterParam", out float db)) parts.Add("mixer " + db.ToString("0.0", CultureInfo.InvariantCulture) + " dB");
+        if (g.GetComponent<Fading>() != null) parts.Add(GUI.drawn == null ? "draws nothing" : "draws " + GUI.drawn.name + " alpha " + GUI.color.a.ToString("0.00", CultureInfo.InvariantCulture));
         return string.Join("; ", parts);
     }
 }

@@ -14,7 +14,7 @@ public static partial class Scenes
         Host.RegisterScene(5, "Outro", Scene5);
     }
 
-    // Scene 0: the Ruler, which drives every scene change, and the fade overlays.
+    // Scene 0: the Ruler, which drives every scene change, the fade overlays and the Test script.
     static void Scene0()
     {
         Build.Make("Ruler").AddComponent<SceneController>();
@@ -22,5 +22,6 @@ public static partial class Scenes
         Image fade = Build.Make("FadeImage", parent: canvas.transform).AddComponent<Image>();
         fade.color = new Color(0, 0, 0, 1);
         Build.Make("Fading").AddComponent<Fading>().fadeTexture = new Texture2D { name = "Black" };
+        Build.Make("Test").AddComponent<Test>();
     }
 }

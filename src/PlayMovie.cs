@@ -21,6 +21,20 @@ public class PlayMovie : MonoBehaviour {
 
     }
 
+    // joe: the movie is still to start; then duration counts down and the next scene loads, once
+    void Update ()
+    {
+        if (joe)
+            StartMovie();
+        duration -= Time.deltaTime;
+        if (duration <= 0 && !loading)
+        {
+            loading = true;
+            text.enabled = false; // Escape no longer skips
+            StartCoroutine(outro ? ReLoadStart() : LoadRoomOne());
+        }
+    }
+
     public void StartMovie()
     {
         movie.Play();

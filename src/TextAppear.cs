@@ -43,6 +43,12 @@ public class TextAppear : MonoBehaviour
 
     void Update ()
     {
+        // start: the text types once the movie has started
+        if (!start && movie.GetMovieStarted())
+        {
+            start = true;
+            StartCoroutine("TypeText");
+        }
         // skipped makes Escape trigger the skip only once per intro.
         if (intro &&  Input.GetKeyDown(KeyCode.Escape) && !skipped)
         {
@@ -56,6 +62,7 @@ public class TextAppear : MonoBehaviour
         // StopAllCoroutines ends the typing before FadeOff starts; calling it after would stop the
         // fade too.
         StopAllCoroutines();
+        movie.enabled = false; // the movie no longer loads the next scene
         StartCoroutine("FadeOff");
         yield return GameObject.Find("Ruler").GetComponent<SceneController>().StartCoroutine("LoadR1");
     }

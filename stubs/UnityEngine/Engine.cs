@@ -73,11 +73,15 @@ namespace UnityEngine
         public bool isPaused { get; private set; }
         // The clip of the last Play or PlayOneShot, so that a run can tell what sounded.
         public AudioClip lastPlayed { get; private set; }
+        // The playback position in seconds (unscaled, as sound ignores timeScale): Play starts it at 0.
+        public float time { get { return isPlaying ? Now - playedAt : isPaused ? pausedAt : 0; } }
+        float playedAt, pausedAt;
+        static float Now { get { return Time.frameCount * Host.FrameStep; } }
 
-        public void Play() { isPlaying = true; isPaused = false; lastPlayed = clip; }
+        public void Play() { isPlaying = true; isPaused = false; lastPlayed = clip; playedAt = Now; }
         public void Stop() { isPlaying = false; isPaused = false; }
-        public void Pause() { if (isPlaying) { isPlaying = false; isPaused = true; } }
-        public void UnPause() { if (isPaused) { isPlaying = true; isPaused = false; } }
+        public void Pause() { if (isPlaying) { pausedAt = time; isPlaying = false; isPaused = true; } }
+        public void UnPause() { if (isPaused) { isPlaying = true; isPaused = false; playedAt = Now - pausedAt; } }
         public void PlayOneShot(AudioClip c) { lastPlayed = c; }
         public void PlayOneShot(AudioClip c, float volumeScale) { lastPlayed = c; }
     }

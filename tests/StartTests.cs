@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -5,11 +6,13 @@ using Xunit;
 // Jobs 1 to 8, 27 and 29 (start screen, intro, outro, fade, Test script), run as the example runs them.
 public class StartTests
 {
-    Game game = new Game();
+    readonly Game game = new Game();
 
     void Do(params string[] lines) { foreach (string l in lines) Assert.True(game.Do(l), l); }
 
     static string Show(string name) { return Game.Show(name); }
+
+    static float FadeAlpha() { return float.Parse(Show("FadeImage").Split(' ').Last().TrimEnd(')'), CultureInfo.InvariantCulture); }
 
     static SceneController Ruler { get { return GameObject.Find("Ruler").GetComponent<SceneController>(); } }
 
@@ -129,11 +132,9 @@ public class StartTests
     {
         Do("wait 2", "click ButtonStartText", "wait 1.7", "wait " + at, "key escape");
         Assert.Contains("mixer -", Show("StoryText"));
-        string before = Show("FadeImage");
+        float before = FadeAlpha();
         Do("wait 0.5");
-        float a0 = float.Parse(before.Split(' ').Last().TrimEnd(')'), System.Globalization.CultureInfo.InvariantCulture);
-        float a1 = float.Parse(Show("FadeImage").Split(' ').Last().TrimEnd(')'), System.Globalization.CultureInfo.InvariantCulture);
-        Assert.InRange(a1 - a0, 0.29f, 0.31f);
+        Assert.InRange(FadeAlpha() - before, 0.29f, 0.31f);
         Do("wait 2");
         Assert.Equal("Movie: not there", Show("Movie"));
     }

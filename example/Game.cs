@@ -66,6 +66,14 @@ public class Game
             case "wait": Host.Run(F(arg)); return true;
             case "show": Print(Show(arg)); return true;
             case "quit": Host.QuitRequested = true; return true;
+            case "start":   // a shortcut past the other scenes: start Ruler SceneController.LoadM1
+                GameObject on = GameObject.Find(arg ?? "");
+                string[] tm = w.Length > 2 ? w[2].Split('.') : new string[0];
+                MonoBehaviour b = tm.Length == 2 && on != null ? on.GetComponents<MonoBehaviour>().FirstOrDefault(x => x.GetType().Name == tm[0]) : null;
+                if (b == null) { Print("? no " + line.Substring(6)); return false; }
+                b.StartCoroutine(tm[1]);
+                Host.Frame();
+                return true;
         }
         Print("? unknown command: " + line);
         return false;

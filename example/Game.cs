@@ -70,8 +70,8 @@ public class Game
                 GameObject on = GameObject.Find(arg ?? "");
                 string[] tm = w.Length > 2 ? w[2].Split('.') : new string[0];
                 MonoBehaviour b = tm.Length == 2 && on != null ? on.GetComponents<MonoBehaviour>().FirstOrDefault(x => x.GetType().Name == tm[0]) : null;
-                if (b == null) { Print("? no " + line.Substring(6)); return false; }
-                b.StartCoroutine(tm[1]);
+                if (b == null) { Print("? no " + string.Join(" ", w.Skip(1))); return false; }
+                try { b.StartCoroutine(tm[1]); } catch (Exception) { Print("? no coroutine " + tm[1]); return false; }
                 Host.Frame();
                 return true;
         }

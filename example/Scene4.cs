@@ -31,6 +31,8 @@ public static partial class Scenes
         Build.Audio(Build.Make("SantaFade"), "M1_SantaFade");
         Build.Audio(Build.Make("DonnyPickUpLife"), "M1_PickUpLife");
 
+        // A small box (3), so that between the columns of the 6 wide items (x = 10, 20, ...) nothing
+        // that falls touches the player; what is aimed at him does.
         GameObject player = Build.Make("Player", new Vector3(50, 20, 0), tag: "Player");
         player.AddComponent<SpriteRenderer>().sprite = Build.Sprite("M1_Donny");
         player.AddComponent<Collider2D>().size = new Vector2(3, 3);

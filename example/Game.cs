@@ -66,6 +66,8 @@ public class Game
             case "wait": Host.Run(F(arg)); return true;
             case "show": Print(Show(arg)); return true;
             case "quit": Host.QuitRequested = true; return true;
+            // A shortcut past the screens before a scene: "start LoadR1" runs that Ruler coroutine.
+            case "start": GameObject.Find("Ruler").GetComponent<SceneController>().StartCoroutine(arg); Host.Frame(); return true;
         }
         Print("? unknown command: " + line);
         return false;
@@ -91,7 +93,9 @@ public class Game
             if (colon > 0) { on = GameObject.Find(handler.Substring(0, colon)); handler = handler.Substring(colon + 1); }
             string[] tm = handler.Split('.');
             Component c = on.GetComponents<Component>().First(x => x.GetType().Name == tm[0]);
-            MethodInfo m = c.GetType().GetMethod(tm[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            // Of overloads (R1_PickUp.PickItUp), the one that takes the event data.
+            MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(x => x.Name == tm[1]).OrderByDescending(x => x.GetParameters().Length).First();
             try { m.Invoke(c, m.GetParameters().Length == 1 ? new object[] { data } : new object[0]); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             reached = true;

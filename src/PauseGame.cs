@@ -34,6 +34,10 @@ public class PauseGame : MonoBehaviour {
 	}
 	public void GotoMainMenu()
 	{
+		Time.timeScale = 1f;
+		panel.gameObject.SetActive (false);
+		SceneManager.UnloadScene (SceneManager.GetActiveScene ().buildIndex);
+		GameObject.Find ("Ruler").GetComponent<SceneController> ().StartCoroutine ("LoadS");
 	}
 
 	public void ConfirmExit()

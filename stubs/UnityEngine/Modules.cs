@@ -62,6 +62,7 @@ namespace UnityEngine.SceneManagement
         }
 
         public static Scene GetSceneByBuildIndex(int buildIndex) { return new Scene { buildIndex = buildIndex }; }
+        public static Scene GetActiveScene() { return new Scene { buildIndex = Host.active }; }
 
         public static bool SetActiveScene(Scene scene)
         {

@@ -153,7 +153,9 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             List<Collider> colliders = Live<Collider>().Where(c => c.enabled && c.box != null).ToList();
-            foreach (Rigidbody rb in Live<Rigidbody>()) Move(rb, dt, colliders);
+            // A collision reports the velocities the bodies had before this step stopped them.
+            Dictionary<Rigidbody, Vector3> before = new Dictionary<Rigidbody, Vector3>();
+            foreach (Rigidbody rb in Live<Rigidbody>()) { before[rb] = rb.velocity; Move(rb, dt, colliders); }
 
             HashSet<(Object, Object)> now = new HashSet<(Object, Object)>();
             for (int i = 0; i < colliders.Count; i++)
@@ -171,7 +173,7 @@ namespace UnityEngine
                     }
                     else
                     {
-                        Vector3 va = ra != null ? ra.velocity : Vector3.zero, vb = rb != null ? rb.velocity : Vector3.zero;
+                        Vector3 va = ra != null && before.ContainsKey(ra) ? before[ra] : Vector3.zero, vb = rb != null && before.ContainsKey(rb) ? before[rb] : Vector3.zero;
                         Host.Send(a.gameObject, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = va - vb });
                         Host.Send(b.gameObject, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = vb - va });
                     }

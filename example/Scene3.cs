@@ -186,7 +186,7 @@ public static partial class Scenes
         GameObject trampoline = Build.Make("Trampolin", new Vector3(20, 0, 28.6f), tag: "R1_Trampolin");
         R1Box(trampoline, new Vector3(2, 0.5f, 2), new Vector3(0, 0.25f, 0), true);
         R1Box(trampoline, new Vector3(2, 0.2f, 2), new Vector3(0, 0.1f, 0), false);
-        trampoline.AddComponent<Rigidbody>().mass = 20;
+        trampoline.AddComponent<Rigidbody>().mass = 100;
         Build.Audio(trampoline, "Trampolin_Sprung");
         R1_TrampolineScript jumper = R1Furniture<R1_TrampolineScript>(trampoline, true, -0.7f);
         jumper.hasRigidBody = true;

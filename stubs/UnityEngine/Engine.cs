@@ -71,15 +71,17 @@ namespace UnityEngine
         public float volume = 1;
         public bool isPlaying { get; private set; }
         public bool isPaused { get; private set; }
-        // The clip of the last Play or PlayOneShot, so that a run can tell what sounded.
+        // The clip of the last Play or PlayOneShot and its volume scale, so that a run can tell what
+        // sounded and how loud.
         public AudioClip lastPlayed { get; private set; }
+        public float lastVolumeScale { get; private set; }
 
-        public void Play() { isPlaying = true; isPaused = false; lastPlayed = clip; }
+        public void Play() { isPlaying = true; isPaused = false; lastPlayed = clip; lastVolumeScale = 1; }
         public void Stop() { isPlaying = false; isPaused = false; }
         public void Pause() { if (isPlaying) { isPlaying = false; isPaused = true; } }
         public void UnPause() { if (isPaused) { isPlaying = true; isPaused = false; } }
-        public void PlayOneShot(AudioClip c) { lastPlayed = c; }
-        public void PlayOneShot(AudioClip c, float volumeScale) { lastPlayed = c; }
+        public void PlayOneShot(AudioClip c) { lastPlayed = c; lastVolumeScale = 1; }
+        public void PlayOneShot(AudioClip c, float volumeScale) { lastPlayed = c; lastVolumeScale = volumeScale; }
     }
 
     // A pinhole looking along +z from its position.

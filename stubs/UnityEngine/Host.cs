@@ -12,7 +12,8 @@
 //   Host.Log                          where Debug.Log lines go (the console by default)
 //   Host.QuitRequested                set by Application.Quit
 //   Host.Objects                      the live objects of the loaded scenes
-//   GameObject.AddComponent and GetComponents, Camera.WorldToScreenPoint, AudioSource.isPlaying, Animator.GetBool and
+//   GameObject.AddComponent and GetComponents, Camera.WorldToScreenPoint, AudioSource.isPlaying and
+//   lastPlayed/lastVolumeScale, Animator.GetBool and
 //   GetInteger, and the parameterless constructors of the assets (Sprite, AudioClip, ...) are the
 //   engine's own API that the host uses to make scenes and read them.
 using System;

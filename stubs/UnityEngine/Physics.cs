@@ -223,7 +223,9 @@ namespace UnityEngine
                         if (!mine.Overlaps(other, 0)) continue;
                         Vector3 back = rb.transform.position - (Vector3)Set(Vector3.zero, axis, v * dt);
                         Bounds was = new Bounds(mine.center - (rb.transform.position - back), mine.size);
-                        if (was.Overlaps(other, -1e-3f)) continue;
+                        // Already overlapping along this axis (a body resting on the floor and
+                        // sliding): not a collider it newly goes into.
+                        if (Get(was.max, axis) > Get(other.min, axis) + 1e-3f && Get(was.min, axis) < Get(other.max, axis) - 1e-3f) continue;
                         float pos = Get(rb.transform.position, axis);
                         float shift = v > 0 ? Get(other.min, axis) - Get(mine.max, axis) : Get(other.max, axis) - Get(mine.min, axis);
                         rb.transform.position = Set(rb.transform.position, axis, pos + shift);

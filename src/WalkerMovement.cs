@@ -257,6 +257,7 @@ public class WalkerMovement : MonoBehaviour
             {
                 // Only a furniture walk turns the pursued furniture into the current one.
                 currentFurniture = pursuedFurniture;
+                walkingToFurniture = false;
                 SetFurnitureState(true);
                 pursuedFurniture = null;
             }

@@ -351,8 +351,11 @@ public class R1Tests
         Do(game, "click Donny", "click ItemSlot_7", "click Portal", "wait 1");
         Assert.False(Get<Animator>("Donny").GetBool("isFlying"));
         Assert.Null(Get<SceneController>("Ruler").GetFinishTime());
+        // Straight from the toolbox, as the hint says: he flies out and the minigame loads.
         Do(game, "click ItemSlot_7", "click Donny", "click Portal", "wait 1");
         Assert.NotNull(Get<SceneController>("Ruler").GetFinishTime());
+        Do(game, "wait 6");
+        Assert.Null(GameObject.Find("Raum"));
     }
 
     [Fact]

@@ -66,14 +66,6 @@ public class Game
             case "wait": Host.Run(F(arg)); return true;
             case "show": Print(Show(arg)); return true;
             case "quit": Host.QuitRequested = true; return true;
-            case "start":   // a shortcut past the other scenes: start Ruler SceneController.LoadM1
-                GameObject on = GameObject.Find(arg ?? "");
-                string[] tm = w.Length > 2 ? w[2].Split('.') : new string[0];
-                MonoBehaviour b = tm.Length == 2 && on != null ? on.GetComponents<MonoBehaviour>().FirstOrDefault(x => x.GetType().Name == tm[0]) : null;
-                if (b == null) { Print("? no " + string.Join(" ", w.Skip(1))); return false; }
-                try { b.StartCoroutine(tm[1]); } catch (Exception) { Print("? no coroutine " + tm[1]); return false; }
-                Host.Frame();
-                return true;
         }
         Print("? unknown command: " + line);
         return false;
@@ -99,7 +91,9 @@ public class Game
             if (colon > 0) { on = GameObject.Find(handler.Substring(0, colon)); handler = handler.Substring(colon + 1); }
             string[] tm = handler.Split('.');
             Component c = on.GetComponents<Component>().First(x => x.GetType().Name == tm[0]);
-            MethodInfo m = c.GetType().GetMethod(tm[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            // Of overloads (R1_PickUp.PickItUp), the one that takes the event data.
+            MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(x => x.Name == tm[1]).OrderByDescending(x => x.GetParameters().Length).First();
             try { m.Invoke(c, m.GetParameters().Length == 1 ? new object[] { data } : new object[0]); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             reached = true;

@@ -8,16 +8,23 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Minigame M1 (scene 4), reached as tests/M1Session.txt reaches it: the Ruler's LoadM1.
+// Minigame M1 (scene 4), started as R1's portal starts it: the Ruler's LoadM1.
 public class M1Tests
 {
     static Game M1()
     {
         Game game = new Game();
         game.Do("wait 2");
-        game.Do("start Ruler SceneController.LoadM1");
+        StartM1();
         game.Do("wait 2");
         return game;
+    }
+
+    // What R1's portal does at its end.
+    static void StartM1()
+    {
+        GameObject.Find("Ruler").GetComponent<SceneController>().StartCoroutine("LoadM1");
+        Host.Frame();
     }
 
     static string Show(Game game, string name) { game.Do("show " + name); return game.Output.Last(); }
@@ -77,6 +84,8 @@ public class M1Tests
     public void Job23_ArrowsMoveFFiresAHitCostsAHalfHeadAndAtZeroTheMinigameRestartsWithOneMoreTry()
     {
         Game game = new Game();
+        game.Do("wait 2");
+        StartM1();
         foreach (string line in Session().TakeWhile(l => l != "# the win")) game.Do(line);
         List<string> o = game.Output;
         Assert.Contains(o, l => l.StartsWith("Player: active at (40.00, 20.00"));
@@ -94,6 +103,8 @@ public class M1Tests
     {
         Game game = new Game();
         Ruler.SetFinishTime("02:13:4");   // what R1's timer hands over
+        game.Do("wait 2");
+        StartM1();
         foreach (string line in Session()) game.Do(line);
         string all = string.Join("\n", game.Output);
         Assert.Contains("RentierShot(Clone): active", all);
@@ -113,7 +124,7 @@ public class M1Tests
         Game game = new Game();
         game.Do("wait 2");
         Assert.Null(Camera.main);
-        game.Do("start Ruler SceneController.LoadM1");
+        StartM1();
         game.Do("wait 2");
         Assert.Same(GameObject.Find("M1_Cam").GetComponent<Camera>(), Camera.main);
     }

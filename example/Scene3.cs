@@ -286,6 +286,8 @@ public static partial class Scenes
     {
         GameObject p = Host.Prefab(name);
         if (tag != null) p.tag = tag;
+        // Copies made while R1 fades in land in scene 0; the Ruler destroys them at the next load.
+        p.AddComponent<SceneControlling_DestryerScript>();
         p.transform.position = position;
         return p;
     }

@@ -356,7 +356,7 @@ namespace UnityEngine
                     if (FindMethod(b.GetType(), "OnLevelWasLoaded", 1) != null) Message(b, "OnLevelWasLoaded", buildIndex);
                     else Message(b, "OnLevelWasLoaded");
                 }
-            return new AsyncOperation { isDone = true };
+            return new AsyncOperation();
         }
 
         internal static void UnloadScene(int buildIndex)

@@ -161,8 +161,6 @@ namespace UnityEngine
             Rotate(axis * angle);
         }
 
-        public Transform parent { get { return parentT; } set { SetParent(value); } }
-
         public void SetParent(Transform newParent)
         {
             Vector3 world = position;
@@ -189,10 +187,8 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-    }
+    // Returned by LoadSceneAsync once the scene is built; a coroutine that yields it goes on next frame.
+    public class AsyncOperation : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {

@@ -96,7 +96,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
     }
 
     public static class Physics
@@ -137,7 +136,7 @@ namespace UnityEngine
                     far = Math.Min(far, Math.Max(t1, t2));
                     miss = near > far;
                 }
-                if (!miss && near < best) { best = near; hit = new RaycastHit { collider = c, point = ray.origin + ray.direction * near }; }
+                if (!miss && near < best) { best = near; hit = new RaycastHit { collider = c }; }
             }
             return hit.collider != null;
         }

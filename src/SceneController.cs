@@ -72,12 +72,6 @@ public class SceneController : MonoBehaviour {
                 oldReindeerCount = reindeerCount;//setzt wie oben alten Highscore
             }
 
-            // The labels only receive text on the second and later runs; after the first run they
-            // keep whatever they held before.
-            string s = "" + oldReindeerCount;
-            GameObject.Find("RudolfsCount").GetComponent<Text>().text = "" + s;
-            GameObject.Find("ZeitCount").GetComponent<Text>().text = "" + oldFinishTime;
-
         }
         else//noch kein Ende
         {
@@ -88,6 +82,11 @@ public class SceneController : MonoBehaviour {
 
             oldReindeerCount = reindeerCount;
         }
+
+        // The labels show the highscores from the first finished run on.
+        string s = "" + oldReindeerCount;
+        GameObject.Find("RudolfsCount").GetComponent<Text>().text = "" + s;
+        GameObject.Find("ZeitCount").GetComponent<Text>().text = "" + oldFinishTime;
     }//ende Highscore 
 
     //Message-Koroutine-----

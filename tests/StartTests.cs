@@ -152,7 +152,8 @@ public class StartTests
         Assert.Equal("StoryText: not there", Show("StoryText"));
         Assert.EndsWith("; interactable", Show("ButtonStartText"));
         Assert.Contains("text \"Rentiere\" RGBA(1.00, 1.00, 1.00, 1.00)", Show("Rudolfs"));
-        Assert.DoesNotContain("hidden", Show("ZeitCount"));
+        Assert.Contains("text \"2\" RGBA(1.00, 1.00, 1.00, 1.00)", Show("RudolfsCount"));
+        Assert.Contains("text \"05:00:0\" RGBA(1.00, 1.00, 1.00, 1.00)", Show("ZeitCount"));
     }
 
     [Fact]

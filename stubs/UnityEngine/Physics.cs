@@ -73,10 +73,10 @@ namespace UnityEngine
     // Only switched on and off; it has no shape here and takes part in no overlap.
     public class MeshCollider : Collider { }
 
+    // A box of size around its object's position; two that start to overlap both get
+    // OnTriggerEnter2D.
     public class Collider2D : Component
     {
-        public bool enabled = true;
-        public bool isTrigger;
         public Vector2 size = new Vector2(1, 1);
     }
 
@@ -179,7 +179,7 @@ namespace UnityEngine
                 }
             contacts = now;
 
-            List<Collider2D> flat = Live<Collider2D>().Where(c => c.enabled).OrderBy(c => c.transform.position.x - c.size.x / 2).ToList();
+            List<Collider2D> flat = Live<Collider2D>().OrderBy(c => c.transform.position.x - c.size.x / 2).ToList();
             HashSet<(Object, Object)> now2D = new HashSet<(Object, Object)>();
             for (int i = 0; i < flat.Count; i++)
             {

@@ -17,6 +17,7 @@ public class Game
 
     public readonly List<string> Output = new List<string>();
     readonly bool echo;
+    GameObject pointed; // what the last pointer command was on; `aim` moves the pointer off it
 
     public Game(bool echo = false)
     {
@@ -60,6 +61,10 @@ public class Game
             case "aim":
                 GameObject target = GameObject.Find(arg);
                 if (target == null || Camera.main == null) { Print("? no " + arg + " or no camera"); return false; }
+                // As in the engine, the object that the pointer leaves and its parents get pointer exit.
+                for (Transform t = pointed == null ? null : pointed.transform; t != null; t = t.parent)
+                    if (!target.transform.IsChildOf(t)) Send("exit", t.gameObject, new PointerEventData());
+                pointed = target;
                 Host.MousePosition = Camera.main.WorldToScreenPoint(target.transform.position);
                 Host.Frame();
                 return true;
@@ -77,8 +82,20 @@ public class Game
     {
         GameObject g = GameObject.Find(name ?? "");
         if (g == null) { Print("? no " + name); return false; }
+        // A Button that is not interactable takes no click, as in the engine.
+        if (kind == "click" && g.GetComponent<Button>() is Button b && !b.interactable) { Print("? " + name + " is not interactable"); return false; }
+        pointed = kind == "exit" ? null : g;
         PointerEventData data = new PointerEventData();
         data.pointerCurrentRaycast.worldPosition = at ?? g.transform.position;
+        bool reached = Send(kind, g, data);
+        if (!reached) Print("? nothing on " + name + " answers " + kind);
+        return reached;
+    }
+
+    // Hands a pointer event on g to its handlers and to its wired handler; false if none answers.
+    bool Send(string kind, GameObject g, PointerEventData data)
+    {
+        string name = g.name;
         bool reached = false;
         if (kind == "enter") foreach (IPointerEnterHandler h in Handlers<IPointerEnterHandler>(g)) { h.OnPointerEnter(data); reached = true; }
         if (kind == "exit") foreach (IPointerExitHandler h in Handlers<IPointerExitHandler>(g)) { h.OnPointerExit(data); reached = true; }
@@ -98,7 +115,6 @@ public class Game
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             reached = true;
         }
-        if (!reached) Print("? nothing on " + name + " answers " + kind);
         return reached;
     }
 

@@ -36,7 +36,7 @@ public class PauseGame : MonoBehaviour {
 	{
 		Time.timeScale = 1f;
 		panel.gameObject.SetActive (false);
-		SceneManager.UnloadScene (SceneManager.GetActiveScene ().buildIndex);
+		SceneManager.UnloadScene (gameObject.scene.buildIndex);
 		GameObject.Find ("Ruler").GetComponent<SceneController> ().StartCoroutine ("LoadS");
 	}
 

@@ -40,7 +40,9 @@ public class PlayerController : MonoBehaviour {
 			return;
 		}
 		lifePoints -= 10;
-		Destroy(other.gameObject);
+		if (other.GetComponent<M1_FiendController>() == null) {
+			Destroy(other.gameObject); // enemies fall only to the player's bolts
+		}
 		if (lifePoints <= 0 && !dead) {
 			dead = true;
 			GameObject.Find("Ruler").GetComponent<SceneController>().StartCoroutine("Reload");

@@ -28,6 +28,7 @@ public class SceneController : MonoBehaviour {
 
     private IEnumerator t0;
     private IEnumerator t1;
+    private bool fadingIn; //ein FadeToTransparent läuft gerade
 
 
     // list für alle Gameobjecte aus der Szeen 4, welche am Ende einer try out wird alle destroyt
@@ -261,6 +262,7 @@ public class SceneController : MonoBehaviour {
 
     IEnumerator FadeToBlack()
     {
+        while (fadingIn) yield return null; //wartet, bis das Einblenden fertig ist
         // Runs until alpha exceeds 1, about 100 frames at 0.01 per frame.
         while (GameObject.Find("FadeImage").GetComponent<Image>().color.a <= 1) //solange nicht Schwarz
         {
@@ -270,12 +272,13 @@ public class SceneController : MonoBehaviour {
     }
     IEnumerator FadeToTransparent()
     {
+        fadingIn = true;
         while (GameObject.Find("FadeImage").GetComponent<Image>().color.a >= 0) //solang nicht durchsichtig
         {
             GameObject.Find("FadeImage").GetComponent<Image>().color = new Color(0, 0, 0, GameObject.Find("FadeImage").GetComponent<Image>().color.a - 0.01f); // wird durchsichtiger gemacht
             yield return null;
         }
-
+        fadingIn = false;
     }
 
     public void SetFinishTime(string s)

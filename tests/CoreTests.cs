@@ -124,16 +124,19 @@ public class CoreTests
 
         GameObject shot = Hit("Shot", 50);
         Hit("Bolt", 50, "BoltPlayer");
+        // An enemy flown into costs ten too, but only the player's bolts bring it down.
+        Hit("Santa", 50).AddComponent<M1_SantaController>().enabled = false;
         Host.Frame();
         Host.Frame();
-        Assert.Equal(70, player.lifePoints);
+        Assert.Equal(60, player.lifePoints);
         Assert.True(shot == null);
         Assert.NotNull(GameObject.Find("Bolt"));
+        Assert.NotNull(GameObject.Find("Santa"));
 
         player.SetUnbreakable(true);
         Hit("Comet", 50);
         Host.Frame();
-        Assert.Equal(70, player.lifePoints);
+        Assert.Equal(60, player.lifePoints);
         Assert.NotNull(GameObject.Find("Comet"));
 
         player.SetUnbreakable(false);

@@ -13,7 +13,7 @@ public class R1Tests
     // Shelf: shears in slot 0, screwdriver 1, magnet plate 2; the hook's gloves 3.
     static readonly string[] Shelf = { "click Regal_Mitte", "wait 4", "click Gartenschere(Clone)", "click Akkuschrauber(Clone)", "click Magnetplatte(Clone)", "click Handschuhhaken" };
     static readonly string[] Cable = { "click ItemSlot_0", "aim Blatt_0", "mouse down", "mouse up", "aim Kabel", "mouse down", "mouse up", "click ItemSlot_0" };
-    static readonly string[] Driver = { "click ItemSlot_1", "exit InventoryBar" };
+    static readonly string[] Driver = { "click ItemSlot_1" };
     // With the fan's rotor in slot 1, the screwdriver goes to slot 4.
     static readonly string[] Screws = Turn(2, 3, 4, 5, 8, 9, 10, 11, 13).Concat(new[] { "click ItemSlot_4" }).ToArray();
     static readonly string[] Gloves = Craft("click Toolbox", "wait 4", "click ItemSlot_3", "click ItemSlot_2").Concat(new[] { "click ItemSlot_2" }).ToArray();
@@ -146,6 +146,7 @@ public class R1Tests
     {
         Game game = Play(R1, Shelf, Cable.Take(4).ToArray());
         Assert.Null(GameObject.Find("Blatt_0"));
+        Assert.Equal("Gartenschere_Schnitt", Sound("Gartenschere(Clone)"));
         Assert.False(Get<SpriteRenderer>("Kabel_ausgeschnitten_0").enabled);
         Do(game, Cable.Skip(4).Take(3).ToArray());
         Assert.True(Get<SpriteRenderer>("Kabel_ausgeschnitten_1").enabled);
@@ -406,6 +407,10 @@ public class R1Tests
         Assert.Equal(1, Time.timeScale);
         Assert.Null(GameObject.Find("Raum"));
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        // The same while R1 still fades in (its scene is not yet the active one).
+        Play(R1.Take(4).ToArray(), new[] { "wait 2.3", "key escape", "click Button_Hauptmenue", "wait 3" });
+        Assert.Null(GameObject.Find("Raum"));
+        Assert.EndsWith("; interactable", Game.Show("ButtonStartText"));
         game = Play(R1, new[] { "key escape", "click Button_Exit", "click Button_Ja" });
         Assert.True(game.Quit);
     }

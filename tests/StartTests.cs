@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,8 +10,6 @@ public class StartTests
     void Do(params string[] lines) { foreach (string l in lines) Assert.True(game.Do(l), l); }
 
     static string Show(string name) { return Game.Show(name); }
-
-    static float FadeAlpha() { return float.Parse(Show("FadeImage").Split(' ').Last().TrimEnd(')'), CultureInfo.InvariantCulture); }
 
     static SceneController Ruler { get { return GameObject.Find("Ruler").GetComponent<SceneController>(); } }
 
@@ -36,6 +33,7 @@ public class StartTests
         Do("wait 1");
         Assert.Contains("0.41)", Show("FadeImage"));
         Assert.EndsWith("not interactable", Show("ButtonStartText"));
+        Assert.False(game.Do("click ButtonStartText"));   // takes no click: the music plays on
         Do("wait 1");
         Assert.Contains("-0.01)", Show("FadeImage"));
         foreach (string b in new[] { "ButtonStartText", "ButtonCreditsText", "ButtonExitText" })
@@ -123,20 +121,20 @@ public class StartTests
         Assert.Contains("-0.01)", Show("FadeImage"));
     }
 
-    // Escape skips to R1 before the movie's time is up; after it, Escape does nothing. Either
-    // way R1 loads once: the screen darkens at one fade's pace.
+    // Escape skips to R1 before the movie's time is up, even while the intro still fades in;
+    // after it, Escape does nothing. Either way R1 loads once.
     [Theory]
+    [InlineData("0.6")]
     [InlineData("44.5")]
     [InlineData("45.5")]
     public void Job7_EscapeOrTimeLoadsR1Once(string at)
     {
         Do("wait 2", "click ButtonStartText", "wait 1.7", "wait " + at, "key escape");
         Assert.Contains("mixer -", Show("StoryText"));
-        float before = FadeAlpha();
-        Do("wait 0.5");
-        Assert.InRange(FadeAlpha() - before, 0.29f, 0.31f);
-        Do("wait 2");
+        Do("wait 5");
         Assert.Equal("Movie: not there", Show("Movie"));
+        Assert.Single(Host.Objects, o => o.name == "Raum");
+        Assert.Contains("-0.01)", Show("FadeImage"));
     }
 
     [Fact]

@@ -70,7 +70,7 @@ namespace UnityEngine
             building = scene;
             try { build(); } finally { building = before; }
             foreach (GameObject g in objects.ToArray())
-                if (g.scene == scene) AwakeAll(g, false);
+                if (g.sceneIndex == scene) AwakeAll(g, false);
         }
 
         public static GameObject Prefab(string name)
@@ -128,24 +128,24 @@ namespace UnityEngine
 
         internal static void Register(GameObject g)
         {
-            g.scene = building >= 0 ? building : active;
+            g.sceneIndex = building >= 0 ? building : active;
             objects.Add(g);
         }
 
         internal static void Added(Component c)
         {
-            if (c is Behaviour b && building < 0 && c.go.scene >= 0 && c.go.activeInHierarchy) Awake(b);
+            if (c is Behaviour b && building < 0 && c.go.sceneIndex >= 0 && c.go.activeInHierarchy) Awake(b);
         }
 
         internal static void Reparented(GameObject g)
         {
             Transform p = g.transform.parentT;
-            if (p != null && p.gameObject.scene != g.scene) SetScene(g, p.gameObject.scene);
+            if (p != null && p.gameObject.sceneIndex != g.sceneIndex) SetScene(g, p.gameObject.sceneIndex);
         }
 
         static void SetScene(GameObject g, int scene)
         {
-            g.scene = scene;
+            g.sceneIndex = scene;
             objects.Remove(g);
             if (scene >= 0) objects.Add(g);
             foreach (Transform child in g.transform.children) SetScene(child.gameObject, scene);
@@ -153,7 +153,7 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject g)
         {
-            if (g.scene < 0) return;
+            if (g.sceneIndex < 0) return;
             if (g.activeInHierarchy) { if (building < 0) AwakeAll(g, true); }
             else StopCoroutines(c => IsIn(c.owner.go, g));
         }
@@ -362,7 +362,7 @@ namespace UnityEngine
         internal static void UnloadScene(int buildIndex)
         {
             foreach (GameObject g in objects.ToArray())
-                if (g.scene == buildIndex && g.transform.parentT == null) DestroyNow(g);
+                if (g.sceneIndex == buildIndex && g.transform.parentT == null) DestroyNow(g);
             loaded.Remove(buildIndex);
             if (active == buildIndex) active = loaded.Count > 0 ? loaded[0] : -1;
         }

@@ -42,7 +42,8 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal int scene = -1;          // build index of its scene, -1 for a prefab
+        internal int sceneIndex = -1;     // build index of its scene, -1 for a prefab
+        public SceneManagement.Scene scene { get { return new SceneManagement.Scene { buildIndex = sceneIndex }; } }
         internal bool activeSelf = true;
         public string tag = "Untagged";
         public int layer;
@@ -136,6 +137,13 @@ namespace UnityEngine
         internal Vector3 local;
         internal Vector3 euler;
         public Vector3 localScale = Vector3.one;
+        public Transform parent { get { return parentT; } }
+
+        public bool IsChildOf(Transform p)
+        {
+            for (Transform t = this; t != null; t = t.parentT) if (t == p) return true;
+            return false;
+        }
 
         // Plain: a child keeps its offset from its parent; the parent's rotation and scale don't
         // carry over.

@@ -13,8 +13,8 @@
 //   Host.QuitRequested                set by Application.Quit
 //   Host.Objects                      the live objects of the loaded scenes
 //   GameObject.AddComponent and GetComponents, Camera.WorldToScreenPoint, AudioSource.isPlaying, time,
-//   lastPlayed and lastVolumeScale, Animator.GetBool and
-//   GetInteger, and the parameterless constructors of the assets (Sprite, AudioClip, ...) are the
+//   lastPlayed and lastVolumeScale, Animator.GetBool and GetInteger, SceneManager.GetActiveScene,
+//   Transform.parent and IsChildOf, and the parameterless constructors of the assets (Sprite, AudioClip, ...) are the
 //   engine's own API that the host uses to make scenes and read them.
 using System;
 using System.Collections;

@@ -63,7 +63,6 @@ public static partial class Scenes
             "BoltSpawn_0", new Vector3(-15, -8, 0), "BoltSpawn_1", new Vector3(0, -8, 0), "BoltSpawn_2", new Vector3(15, -8, 0));
         M1_SantaController santa = enemy.santa.GetComponent<M1_SantaController>();
         santa.positions = new[] { new Vector2(55, 130) };
-        santa.deltaFire = 0.5f;
 
         // The interface: messages, the Santa countdown, the life bar of four heads.
         GameObject canvas = Build.Make("Canvas_M1");

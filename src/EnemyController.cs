@@ -238,6 +238,7 @@ public class EnemyController : MonoBehaviour {
                     GameObject.Find("Player").GetComponent<PlayerController>().SetUnbreakable(true);
                     StopCoroutine(fragile_100_4);
                     StopCoroutine(fragile_100_4_comet);
+                    StopCoroutine(fragile_100_3);
 
                     if (!loadingOutro)
                     {
@@ -251,7 +252,7 @@ public class EnemyController : MonoBehaviour {
                 {
                     yield return new WaitForSeconds(timeList[0]);
                     enemy = Instantiate(enemyList[0], new Vector2(50, 190), Quaternion.Euler(0, 0, 0));
-                } else
+                } else if (enemyList.Count > 0)
                 {
                     // Once the countdown ends, destroyed enemies are removed from the front
                     // instead of respawned.

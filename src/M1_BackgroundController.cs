@@ -66,7 +66,7 @@ public class M1_BackgroundController : MonoBehaviour
     }
     /// <summary>
     /// Lowers the three backstein objects at 70 units per second until the third one passes y -75.
-    /// Once the first one's rounded y is 0, it swaps the scrolling backgrounds for the overlays and
+    /// In the frame the first one passes y 0, it swaps the scrolling backgrounds for the overlays and
     /// black sprites.
     /// </summary>
     IEnumerator Transition() {
@@ -74,7 +74,7 @@ public class M1_BackgroundController : MonoBehaviour
             backstein[0].transform.position = new Vector2(50, backstein[0].transform.position.y - (Time.deltaTime * 70));
             backstein[1].transform.position = new Vector2(50, backstein[1].transform.position.y - (Time.deltaTime * 70));
             backstein[2].transform.position = new Vector2(50, backstein[2].transform.position.y - (Time.deltaTime * 70));
-            if (Mathf.Round(backstein[0].transform.position.y) == 0) {
+            if (backstein[0].transform.position.y <= 0 && backstein[0].transform.position.y + Time.deltaTime * 70 > 0) {
                 StopCoroutine(e0);
                 StopCoroutine(e1);
                 background[0].GetComponent<SpriteRenderer>().enabled = false;

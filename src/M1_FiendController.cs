@@ -145,9 +145,8 @@ public abstract class M1_FiendController : MonoBehaviour {
 					Vector2 dir2 = direction - new Vector2(transform.position.x, transform.position.y);
 					float angle = Vector2.Angle(dir2, new Vector2(1, 0));
                     GetComponent<R1_AudioScript>().Play();
-                    for (int i = 0; i < (3); i++) {
+                    for (int i = 0; i < boltSpawnPosition.Length; i++) {
 						if (boltSpawnPosition[i] != null) {
-							timeToFire += deltaFire;
 							Instantiate(shot, boltSpawnPosition[i].position, Quaternion.Euler(0, 0, -angle));
 						}
 					}

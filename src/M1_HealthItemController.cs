@@ -19,10 +19,9 @@ public class M1_HealthItemController : MonoBehaviour
     }
     void OnTriggerEnter2D(Collider2D other)
     {
-        // The pickup sound plays on any trigger contact, not only the player's.
-        GameObject.Find("DonnyPickUpLife").GetComponent<R1_AudioScript>().Play();
         if (other.gameObject.CompareTag("Player") && !other.gameObject.GetComponent<PlayerController>().dead)
         {
+            GameObject.Find("DonnyPickUpLife").GetComponent<R1_AudioScript>().Play();
             // Heals 20 points, capped at 80, the life bar's maximum.
             GameObject.Find("Player").GetComponent<PlayerController>().lifePoints += 20;
             if (GameObject.Find("Player").GetComponent<PlayerController>().lifePoints > 80) {

@@ -13,6 +13,7 @@ public class R1_AudioErbsen : R1_AudioScript
 	/** Start */
 	void Start()
 	{
+	    base.Start();
 	    canPlay = true;
 	}
 

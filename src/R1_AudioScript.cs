@@ -13,7 +13,7 @@ public class R1_AudioScript : MonoBehaviour
 	public Animator ventilatorAnimator;
 
 	/** Start */
-	void Start()
+	public void Start()
 	{
 		try {
 			// Registers with the SFX object; if that object is missing the exception is swallowed.
@@ -97,9 +97,9 @@ public class R1_AudioScript : MonoBehaviour
 		// Volume is restored after stopping so the next Play starts at the original level.
 		float roamingVolume = audioSource.volume;
 
-		// Loop runs until volume drops below 0; at 0.01 per frame a volume of 1 takes about 100
-		// frames.
-		while (audioSource.volume >= 0.0f) 
+		// Loop runs until volume reaches 0 (the source keeps it within 0..1); at 0.01 per frame a
+		// volume of 1 takes about 100 frames.
+		while (audioSource.volume > 0.0f) 
 		{
 			audioSource.volume -= 0.01f;
 			yield return null;

@@ -29,8 +29,7 @@ public class R1_PottedPlantScript : R1_3D_FurnitureScript {
 
 	//Setter für die InteractionController Klasse
 	public override void SetFurnitureInteraction (bool arg){
-		// The interaction flag is always set to true here, whatever arg is passed.
-		playerIsInteracting = true;
+		playerIsInteracting = arg;
 	}
 
 }

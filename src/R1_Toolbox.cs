@@ -34,7 +34,9 @@ public class R1_Toolbox : MonoBehaviour {
 	public void Craft(){
 		//Sind alle Vorraussetzungen für das Bauen gegeben?
 		if(CheckSlots()){
-			// CheckSlots also sets craftIndicator, so it must run before the delay uses it.
+			// CheckSlots also sets craftIndicator, so it must run before the delay uses it. A click
+			// during the delay starts it again, so one craft is made.
+			StopCoroutine("CraftDelay");
 			StartCoroutine("CraftDelay");
 		}
 	}

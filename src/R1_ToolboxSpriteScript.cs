@@ -23,8 +23,8 @@ public class R1_ToolboxSpriteScript : MonoBehaviour {
 	//Nachdem per Click der Deep Dive in einen Gegenstand gemanaged wurde, ermöglicht diese Methode das Ein-Ausklinken solcher Objekt im GhostHook
 	public virtual void OnInteractionClick(UnityEngine.EventSystems.BaseEventData data){
 		if(quadEnabled){
-			// With an item in hand over an occupied slot, the held item is dropped in. AddItem
-			// ignores it if the slot is already filled.
+			// CheckIfSlotEmpty is true for a filled slot: an item in hand goes into an empty slot,
+			// and empty hands take the item out of a filled one.
 			if(GameObject.Find("Player").GetComponent<WalkerMovement>().isEquipped && !GameObject.Find("Toolbox").GetComponent<R1_Toolbox>().CheckIfSlotEmpty(quadNr)){
 				DetachItemFromGhostHook();
 

@@ -78,7 +78,7 @@ public class R1_TrampolineScript : R1_3D_FurnitureScript {
 					// jumps.
 					jumpIntensity = 0;
 					StartCoroutine("CalcJumpIntensity");
-				}if(Input.GetKeyUp("space")){
+				}if(Input.GetKeyUp("space") && jumpIntensity > 0){
 					StopCoroutine("CalcJumpIntensity");
 
 					//Bewegungslock auf den Spieler und die Trampolin Verharrt lock auf
@@ -86,6 +86,7 @@ public class R1_TrampolineScript : R1_3D_FurnitureScript {
 					// After 22 frames the intensity reaches the cap of 11. A quick tap gives 0 or
 					// 1.
 					GameObject.Find("Player").GetComponent<WalkerMovement>().Jump(Mathf.Clamp((int)jumpIntensity, 0 , 11));
+					jumpIntensity = 0;
 					GetComponent<R1_AudioScript>().Play();
 				}
 			}

@@ -130,6 +130,7 @@ public class TextAppear : MonoBehaviour
         // Random.Range with int arguments excludes the upper bound, so the index is 0 or 1.
         randomIndex = UnityEngine.Random.Range(0, 2);
         randomPitch = UnityEngine.Random.Range(1f - pitchRange, 1f + pitchRange);
+        tippSource.pitch = randomPitch;
 
         if (randomIndex == 0)
             tippSource.clip = typeSound1;

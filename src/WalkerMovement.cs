@@ -42,7 +42,7 @@ public class WalkerMovement : MonoBehaviour
     //Reset all boolean variables
     public void ResetPlayer()
     {
-        isOnFurniture = false;
+        SetIsOnFurniture(false);
         isOnTrampoline = false;
         isJumping = false;
         leavingCollider = false;

@@ -70,7 +70,9 @@ public class M1Tests
         Assert.Contains(Host.Objects, o => o.name == "FragilePresent(Clone)" && o.GetComponent<SpriteRenderer>().sprite.name.StartsWith("Geschenk_"));
 
         // What EnemyControl does when Santa is next: the bricks pass, the overlays and the black
-        // sprites take over, and these turn from black to blue.
+        // sprites take over, and these turn from black to blue. The first brick stands 0.6 higher,
+        // so that at 1.17 a frame its rounded y goes from 1 to -1.
+        GameObject.Find("Backstein_0").transform.position += new Vector3(0, 0.6f, 0);
         GameObject.Find("Areas").GetComponent<M1_BackgroundController>().SetChange(true);
         game.Do("wait 12");
         Assert.EndsWith("hidden", Show(game, "Background_0"));
@@ -206,6 +208,10 @@ public class M1Tests
         WaitFor(game, () => santa == null, 10);
         game.Do("wait 4");
         Assert.Equal(0, Count("Santa") + Count("Rentier"));
+        // The music faded out, stopped, and its volume is back for the next Play.
+        AudioSource music = GameObject.Find("Areas").GetComponent<R1_AudioScript>().audioSource;
+        Assert.False(music.isPlaying);
+        Assert.Equal(1, music.volume);
         int life = Player.lifePoints;
         UnityEngine.Object.Instantiate(Enemy.comet, Player.transform.position, Quaternion.Euler(0, 0, 0));
         game.Do("wait 0.1");

@@ -68,7 +68,9 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float pitch = 1;
-        public float volume = 1;
+        // Kept within 0..1, as the engine keeps it.
+        public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
+        float vol = 1;
         public bool isPlaying { get; private set; }
         public bool isPaused { get; private set; }
         // The clip of the last Play or PlayOneShot and its volume scale, so that a run can tell what

@@ -134,8 +134,7 @@ public class R1_Toolbox : MonoBehaviour {
 	}
 
 	//Liefert true, wenn im Slot ein Item liegt
-	public bool CheckIfSlotEmpty(int slotNr){
-		// Returns true when the slot is occupied, which is the opposite of what the name suggests.
+	public bool CheckIfSlotFilled(int slotNr){
 		if(items[slotNr] != null){
 			return true;
 		}

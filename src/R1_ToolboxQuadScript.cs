@@ -21,12 +21,12 @@ public class R1_ToolboxQuadScript : MonoBehaviour {
 	//Nachdem per Click der Deep Dive in einen Gegenstand gemanaged wurde, ermöglicht diese Methode das Ein-Ausklinken solcher Objekt im GhostHook
 	public virtual void OnInteractionClick(UnityEngine.EventSystems.BaseEventData data){
 		if(quadEnabled){
-			// CheckIfSlotEmpty is true for a filled slot: an item in hand goes into an empty slot,
-			// and empty hands take the item out of a filled one.
-			if(GameObject.Find("Player").GetComponent<WalkerMovement>().isEquipped && !GameObject.Find("Toolbox").GetComponent<R1_Toolbox>().CheckIfSlotEmpty(quadNr)){
+			// An item in hand goes into an empty slot, and empty hands take the item out of a filled
+			// one.
+			if(GameObject.Find("Player").GetComponent<WalkerMovement>().isEquipped && !GameObject.Find("Toolbox").GetComponent<R1_Toolbox>().CheckIfSlotFilled(quadNr)){
 				DetachItemFromGhostHook();
 
-			}else if(!GameObject.Find("Player").GetComponent<WalkerMovement>().isEquipped && GameObject.Find("Toolbox").GetComponent<R1_Toolbox>().CheckIfSlotEmpty(quadNr)){
+			}else if(!GameObject.Find("Player").GetComponent<WalkerMovement>().isEquipped && GameObject.Find("Toolbox").GetComponent<R1_Toolbox>().CheckIfSlotFilled(quadNr)){
 				AttachItemToGhostHook();
 			}
 		}

@@ -11,19 +11,19 @@ public class Gravipull : MonoBehaviour {
 	public float thrust;
 
 	private Rigidbody rb;
-	private bool rock;
+	private bool isPulling;
 	private Vector3 direction;
 	private float TimeBegin;
 
 	void Start ()
 	{
-		rock = false;
+		isPulling = false;
 		rb = GetComponent<Rigidbody>();
 	}
 
 	void Awake() 
 	{
-		rock = false;
+		isPulling = false;
 		rb = GetComponent<Rigidbody>();
 		floor = GameObject.FindWithTag ("R1_Boden");
 
@@ -31,7 +31,7 @@ public class Gravipull : MonoBehaviour {
 
 	void Update()
 	{
-		if (rock == true) {
+		if (isPulling == true) {
 			MoveTowardsTarget();
 		} 
 	}
@@ -42,7 +42,7 @@ public class Gravipull : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter(Collision other) {
 		if (other.gameObject == floor) {
-			rock = true;
+			isPulling = true;
 			TimeBegin = Time.time;
 		} else {
 			direction = (Hilfszielchen.position - transform.position);
@@ -63,7 +63,7 @@ public class Gravipull : MonoBehaviour {
 			if (Time.time >= TimeBegin + SecondsToStop) {
 				rb.velocity = new Vector3 (0f, 0f, 0f);
 				rb.freezeRotation = false;
-				rock = false;
+				isPulling = false;
 			}
 		} else 
 		{

@@ -8,7 +8,7 @@ public class PlayMovie : MonoBehaviour {
     public float duration = 21f;
     public TextAppear text;
 
-    private bool joe = true;
+    private bool movieToStart = true;
     private bool movieStarted;
 	private bool loading;
 
@@ -21,10 +21,10 @@ public class PlayMovie : MonoBehaviour {
 
     }
 
-    // joe: the movie is still to start; then duration counts down and the next scene loads, once
+    // The movie starts in the first frame; then duration counts down and the next scene loads, once
     void Update ()
     {
-        if (joe)
+        if (movieToStart)
             StartMovie();
         duration -= Time.deltaTime;
         if (duration <= 0 && !loading)
@@ -40,7 +40,7 @@ public class PlayMovie : MonoBehaviour {
         movie.Play();
         movieStarted = true;
         soAudio.Play();
-        joe = false;
+        movieToStart = false;
     }
 
     public IEnumerator ReLoadStart()

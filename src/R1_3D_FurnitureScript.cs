@@ -45,7 +45,6 @@ public class R1_3D_FurnitureScript : MonoBehaviour
     private R1_3D_ContainerScript scriptReference;
     public R1_3D_FurnitureMovementScript furnitureMovementScript;
     protected bool playerIsInteracting;
-    private static Dictionary<string, int> cz;
 
     public void Start()
     {

@@ -435,10 +435,6 @@ public class WalkerMovement : MonoBehaviour
         }
     }
 
-    private static Dictionary<string, int> cx;
-
-    private static Dictionary<string, int> cy;
-
     //Berechnet die Blickrichtung des Spieler's, wenn er sich in eine bestimmte Position bewegen will.
     public void CheckAngle(Vector3 v)
     {

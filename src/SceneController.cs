@@ -26,8 +26,8 @@ public class SceneController : MonoBehaviour {
 
     public int m1TryOuts;//wievielte Versuch
 
-    private IEnumerator t0;
-    private IEnumerator t1;
+    private IEnumerator reindeerHighscoreMessage;
+    private IEnumerator timeHighscoreMessage;
     private bool fadingIn; //ein FadeToTransparent läuft gerade
 
 
@@ -51,8 +51,8 @@ public class SceneController : MonoBehaviour {
         
         // Both coroutines are created on every call, but only those whose highscore was beaten are
         // started.
-        t0 = DisplayMessage("RudolfsHighscore", "Highscore!", Color.white);
-        t1 = DisplayMessage("ZeitHighscore", "Highscore!", Color.white);
+        reindeerHighscoreMessage = DisplayMessage("RudolfsHighscore", "Highscore!", Color.white);
+        timeHighscoreMessage = DisplayMessage("ZeitHighscore", "Highscore!", Color.white);
 
         
         // A null oldFinishTime marks the first finished run; that run is stored as the highscore
@@ -63,13 +63,13 @@ public class SceneController : MonoBehaviour {
             // best time.
             if (timeCount < oldTimeCount)//schlägt alten Zeithighscore
             {
-                StartCoroutine(t1);
+                StartCoroutine(timeHighscoreMessage);
                 oldTimeCount = timeCount;//SCore wird zum alten
                 oldFinishTime = finishTime;//gleiche hier
             }
             if (reindeerCount > oldReindeerCount)//schlägt alten Rentierhighscore
             {
-                StartCoroutine(t0);
+                StartCoroutine(reindeerHighscoreMessage);
                 oldReindeerCount = reindeerCount;//setzt wie oben alten Highscore
             }
 
@@ -85,8 +85,7 @@ public class SceneController : MonoBehaviour {
         }
 
         // The labels show the highscores from the first finished run on.
-        string s = "" + oldReindeerCount;
-        GameObject.Find("RudolfsCount").GetComponent<Text>().text = "" + s;
+        GameObject.Find("RudolfsCount").GetComponent<Text>().text = "" + oldReindeerCount;
         GameObject.Find("ZeitCount").GetComponent<Text>().text = "" + oldFinishTime;
     }//ende Highscore 
 

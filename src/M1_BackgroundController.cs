@@ -7,12 +7,12 @@ public class M1_BackgroundController : MonoBehaviour
 {
     IEnumerator ie;
 
-    IEnumerator e0;
-    IEnumerator e1;
-    IEnumerator e2;
-    IEnumerator e3;
-    IEnumerator e4;
-    IEnumerator e5;
+    IEnumerator moveBackground_0;
+    IEnumerator moveBackground_1;
+    IEnumerator moveBlackSprite_0;
+    IEnumerator moveBlackSprite_1;
+    IEnumerator moveOverlay_0;
+    IEnumerator moveOverlay_1;
 
     bool change;
     bool isChanged;
@@ -31,14 +31,14 @@ public class M1_BackgroundController : MonoBehaviour
         isChanged = false;
         // The enumerators are kept in fields so that Transition can stop and start these same
         // instances later.
-        e0 = MoveBackground(background[0], 70f);
-        e1 = MoveBackground(background[1], 70f);
-        e2 = MoveBackground(blackSprite_0, 70f);
-        e3 = MoveBackground(blackSprite_1, 70f);
-        e4 = MoveBackground(overlay[0], 5f);
-        e5 = MoveBackground(overlay[1], 5f);
-        StartCoroutine(e0);
-        StartCoroutine(e1);
+        moveBackground_0 = MoveBackground(background[0], 70f);
+        moveBackground_1 = MoveBackground(background[1], 70f);
+        moveBlackSprite_0 = MoveBackground(blackSprite_0, 70f);
+        moveBlackSprite_1 = MoveBackground(blackSprite_1, 70f);
+        moveOverlay_0 = MoveBackground(overlay[0], 5f);
+        moveOverlay_1 = MoveBackground(overlay[1], 5f);
+        StartCoroutine(moveBackground_0);
+        StartCoroutine(moveBackground_1);
     }
 
 
@@ -75,14 +75,14 @@ public class M1_BackgroundController : MonoBehaviour
             backstein[1].transform.position = new Vector2(50, backstein[1].transform.position.y - (Time.deltaTime * 70));
             backstein[2].transform.position = new Vector2(50, backstein[2].transform.position.y - (Time.deltaTime * 70));
             if (backstein[0].transform.position.y <= 0 && backstein[0].transform.position.y + Time.deltaTime * 70 > 0) {
-                StopCoroutine(e0);
-                StopCoroutine(e1);
+                StopCoroutine(moveBackground_0);
+                StopCoroutine(moveBackground_1);
                 background[0].GetComponent<SpriteRenderer>().enabled = false;
                 background[1].GetComponent<SpriteRenderer>().enabled = false;
                 overlay[0].GetComponent<SpriteRenderer>().enabled = true;
                 overlay[1].GetComponent<SpriteRenderer>().enabled = true;
-                StartCoroutine(e4);
-                StartCoroutine(e5);
+                StartCoroutine(moveOverlay_0);
+                StartCoroutine(moveOverlay_1);
                 blackSprite_0.GetComponent<SpriteRenderer>().enabled = true;
                 blackSprite_1.GetComponent<SpriteRenderer>().enabled = true;
             }
@@ -90,8 +90,8 @@ public class M1_BackgroundController : MonoBehaviour
         }
         // The black sprites start scrolling, and the colour fade starts, only after the backstein
         // objects have finished moving.
-        StartCoroutine(e2);
-        StartCoroutine(e3);
+        StartCoroutine(moveBlackSprite_0);
+        StartCoroutine(moveBlackSprite_1);
         StartCoroutine("Sunrise");
     }
     /// <summary>

@@ -38,7 +38,7 @@ public class EnemyController : MonoBehaviour {
     private IEnumerator fragile_100_4;
     private IEnumerator fragile_100_2;
     private IEnumerator socke_100_2;
-    private IEnumerator fragile_100_4_comet;
+    private IEnumerator comet_100_3;
     private IEnumerator healthCoroutine;
     private IEnumerator fragile_100_3;
     
@@ -78,12 +78,9 @@ public class EnemyController : MonoBehaviour {
         socke_50_2 = SpawnLinesOfItem(socke, 50, 2);
         socke_50_3 = SpawnLinesOfItem(socke, 50, 3);
         fragile_100_4 = SpawnLinesOfItem(fragilePresent, 100, 4, true);
-        fragile_100_4_comet = SpawnLinesOfItem(fragilePresent, 100, 4);
         healthCoroutine = SpawnLinesOfItem(healthItem, 1200, 1);
 
-        // This replaces the fragile present enumerator assigned above, so this field always spawns
-        // comets.
-        fragile_100_4_comet = SpawnLinesOfItem(comet, 100, 3);
+        comet_100_3 = SpawnLinesOfItem(comet, 100, 3);
         fragile_100_2 = SpawnLinesOfItem(fragilePresent, 100, 2, true);
         socke_100_2 = SpawnLinesOfItem(socke, 100, 2);
 
@@ -228,7 +225,7 @@ public class EnemyController : MonoBehaviour {
                     StopCoroutine(fragile_100_2);
                     StopCoroutine(socke_100_2);
 
-                    StartCoroutine(fragile_100_4_comet);
+                    StartCoroutine(comet_100_3);
                     yield return new WaitForSeconds(10f);
                     enemy = Instantiate(enemyList[0], new Vector2(50, 190), Quaternion.Euler(0, 0, 0));
                 } else if (enemyList.Count == 0)
@@ -237,7 +234,7 @@ public class EnemyController : MonoBehaviour {
                     // only once through loadingOutro.
                     GameObject.Find("Player").GetComponent<PlayerController>().SetUnbreakable(true);
                     StopCoroutine(fragile_100_4);
-                    StopCoroutine(fragile_100_4_comet);
+                    StopCoroutine(comet_100_3);
                     StopCoroutine(fragile_100_3);
 
                     if (!loadingOutro)

@@ -92,7 +92,7 @@ public abstract class M1_FiendController : MonoBehaviour {
             // ranges work out to x in 20..70 and y in 70..120.
             int a = 10 * (Random.Range(20, 80) / 10);
             int b = 10 * (Random.Range(75, 130) / 10);
-            positionList.Add(new UnityEngine.Vector2(a, b));
+            positionList.Add(new Vector2(a, b));
         }
     }
     public abstract IEnumerator Protocol();
@@ -130,20 +130,20 @@ public abstract class M1_FiendController : MonoBehaviour {
 			if (boltSpawnPosition.Length == 1) {
 				if (Time.time >= timeToFire) {
 					timeToFire += deltaFire;
-					Vector2 direction = (Vector2)GameObject.Find("Player").transform.position;//Position des Spieler
-					Vector2 dir2 = direction - new Vector2(transform.position.x, transform.position.y);//Direction des Boltschusses
+					Vector2 playerPosition = GameObject.Find("Player").transform.position;//Position des Spieler
+					Vector2 direction = playerPosition - new Vector2(transform.position.x, transform.position.y);//Direction des Boltschusses
 					// Vector2.Angle is unsigned (0 to 180), so a target above and a target below
 					// at the same x offset give the same rotation.
-					float angle = Vector2.Angle(dir2, new Vector2(1, 0));
+					float angle = Vector2.Angle(direction, new Vector2(1, 0));
 					Instantiate(shot, boltSpawnPosition[0].position, Quaternion.Euler(0, 0, -angle));
                     GetComponent<R1_AudioScript>().Play();
 				}
 			} else if (boltSpawnPosition.Length > 1) {
 				if (Time.time >= timeToFire) {
 					timeToFire += deltaFire;
-					Vector2 direction = (Vector2)GameObject.Find("Player").transform.position;
-					Vector2 dir2 = direction - new Vector2(transform.position.x, transform.position.y);
-					float angle = Vector2.Angle(dir2, new Vector2(1, 0));
+					Vector2 playerPosition = GameObject.Find("Player").transform.position;
+					Vector2 direction = playerPosition - new Vector2(transform.position.x, transform.position.y);
+					float angle = Vector2.Angle(direction, new Vector2(1, 0));
                     GetComponent<R1_AudioScript>().Play();
                     for (int i = 0; i < boltSpawnPosition.Length; i++) {
 						if (boltSpawnPosition[i] != null) {

@@ -26,7 +26,7 @@ public class R1_3D_ContainerScript : R1_3D_FurnitureScript {
         {
             if (container[i] == null)
             {
-                container[i] = (GameObject)Instantiate(itemToAdd, itemToAdd.transform.position, itemToAdd.transform.rotation);
+                container[i] = Instantiate(itemToAdd, itemToAdd.transform.position, itemToAdd.transform.rotation);
                 container[i].GetComponent<R1_PickUp>().containingContainer = gameObject;
                 return;
             }
@@ -39,7 +39,7 @@ public class R1_3D_ContainerScript : R1_3D_FurnitureScript {
         {
             if (container[i] == null)
             {
-                container[i] = (GameObject)Instantiate(itemToAdd, position, itemToAdd.transform.rotation);
+                container[i] = Instantiate(itemToAdd, position, itemToAdd.transform.rotation);
                 // This overload expects the item to carry an R1_ScrewScript rather than an
                 // R1_PickUp.
                 container[i].GetComponent<R1_ScrewScript>().containingContainer = gameObject;
@@ -74,7 +74,7 @@ public class R1_3D_ContainerScript : R1_3D_FurnitureScript {
             if (interactionSpawnBooleanList[i] && container[i] != null)
             {
                 // Emptying the slot ensures each marked item is spawned only once.
-                GameObject spawnedItem = (GameObject)Instantiate(container[i]);
+                Instantiate(container[i]);
                 container[i] = null;
 
             }

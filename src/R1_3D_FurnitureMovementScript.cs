@@ -114,7 +114,7 @@ public class R1_3D_FurnitureMovementScript : MonoBehaviour
             if (arrowSpawnSelecta[i])
             {
                 // Spawned far off-screen and hidden until AttachArrows places them.
-                arrowContainer[i] = (GameObject)Instantiate(arrow, new Vector3(-50, -50, -50), Quaternion.Euler(arrowRotationCorrection[i][0], arrowRotationCorrection[i][1], arrowRotationCorrection[i][2]));
+                arrowContainer[i] = Instantiate(arrow, new Vector3(-50, -50, -50), Quaternion.Euler(arrowRotationCorrection[i][0], arrowRotationCorrection[i][1], arrowRotationCorrection[i][2]));
                 arrowContainer[i].GetComponent<R1_ArrowScript>().CalcArrowDirection();
             }
         }

@@ -46,11 +46,11 @@ public class R1_ToolboxScript : R1_3D_FurnitureScript {
 	//Instanziiert die jeweiligen Quads
 	private void InstantiateSlots(){
 		// The button takes slot 0's position, so quad 0 sits under it and is never shown.
-		button = (GameObject)(Instantiate(buttonPrefab, quadPosition[0], Quaternion.Euler (0, 0, 0)));
+		button = Instantiate(buttonPrefab, quadPosition[0], Quaternion.Euler (0, 0, 0));
 		//Schleife für die sekundären Slots
 		for(int i = 0; i < quadArray.Length;i++){
 			//Gameobjekte Instanziieren
-			quadArray[i] = (GameObject)(Instantiate(quadPrefab, quadPosition[i], Quaternion.Euler (0, 0, 0)));
+			quadArray[i] = Instantiate(quadPrefab, quadPosition[i], Quaternion.Euler (0, 0, 0));
 
 			//Jedes Quad erhält und Nummer mitgegeben um mit den weiteren Bauvorgängen im GhostHook zurechtzukommen
 			string name = quadArray[i].name;

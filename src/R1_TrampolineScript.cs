@@ -51,21 +51,21 @@ public class R1_TrampolineScript : R1_3D_FurnitureScript {
 
 	//Berechnung des x-Korrekturwerts interpoliert pro Quadrant der Trampolinfläche (1->8, 9->22, 23->31)
 	private float CalcXCorrection(){
-		float temp = 0;
+		float correction = 0;
 		// Rounds x to two decimals, for example 4.567 becomes 4.57.
-		float temp_new = (Mathf.Round(transform.position.x * (float) 100)) / (float)100;
+		float roundedX = Mathf.Round(transform.position.x * 100) / 100;
 		// Below 8 the offset falls from 0.3 toward 0. At x=4: 0.3*(1-0.5)=0.15, plus 0.1 gives
 		// 0.25.
-		if(temp_new < 8){
-			temp = 0.3f * (1f - (temp_new/8f));
+		if(roundedX < 8){
+			correction = 0.3f * (1f - (roundedX/8f));
 		}
 		// Above 22 the offset goes negative. At x=26: -0.2*4/8=-0.1, plus 0.1 gives 0. Between 8
 		// and 22 only the 0.1 remains.
-		if(temp_new > 22){
-			temp =  -0.2f * (temp_new - 22)/8;
+		if(roundedX > 22){
+			correction =  -0.2f * (roundedX - 22)/8;
 		}
 
-		return temp+0.1f;
+		return correction+0.1f;
 	}
 
 	//Methode, die auf Trampoline-Benutzerkommandos angepasst ist und die Key-Events in einer Coroutine prüft

@@ -271,14 +271,13 @@ public class EnemyController : MonoBehaviour {
 
     public IEnumerator FadeOff()
     {
-        float roamingVolume;
-        mixer.GetFloat("MasterParam", out roamingVolume);
-        float tempVolume = roamingVolume;
+        float volume;
+        mixer.GetFloat("MasterParam", out volume);
 
-        while (tempVolume >= -80f)
+        while (volume >= -80f)
         {
-            tempVolume -= 0.5f;
-            mixer.SetFloat("MasterParam", tempVolume);
+            volume -= 0.5f;
+            mixer.SetFloat("MasterParam", volume);
             yield return null;
         }
     }

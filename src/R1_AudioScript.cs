@@ -95,7 +95,7 @@ public class R1_AudioScript : MonoBehaviour
 	private IEnumerator FadeOff()
 	{
 		// Volume is restored after stopping so the next Play starts at the original level.
-		float roamingVolume = audioSource.volume;
+		float originalVolume = audioSource.volume;
 
 		// Loop runs until volume reaches 0 (the source keeps it within 0..1); at 0.01 per frame a
 		// volume of 1 takes about 100 frames.
@@ -107,7 +107,7 @@ public class R1_AudioScript : MonoBehaviour
 		}
 
 		audioSource.Stop();
-		audioSource.volume = roamingVolume;
+		audioSource.volume = originalVolume;
 	}
 
 }

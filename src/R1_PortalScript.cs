@@ -55,15 +55,14 @@ public class R1_PortalScript : MonoBehaviour
 	private IEnumerator FadeOff()
 	{
 		//Audio-Stufe soll jett bei ca -80 angekommen sein
-		float roamingVolume;
-		mixer.GetFloat ("MasterParam", out roamingVolume);
-		float tempVolume = roamingVolume;
+		float volume;
+		mixer.GetFloat ("MasterParam", out volume);
 
 		// At 0.5 per frame, fading from 0 to below -80 takes about 161 frames.
-		while (tempVolume >= -80.0f) 
+		while (volume >= -80.0f) 
 		{
-			tempVolume -= 0.5f;
-			mixer.SetFloat ("MasterParam", tempVolume);
+			volume -= 0.5f;
+			mixer.SetFloat ("MasterParam", volume);
 			yield return null;
 		}
 	}

@@ -337,7 +337,7 @@ public class EnemyController : MonoBehaviour {
 
     private void Spawn(Vector2[] spawnPointArray, GameObject item)
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < spawnPointArray.Length; i++)
         {
             if (spawnPointArray[i].x != 0)
             {
@@ -348,7 +348,7 @@ public class EnemyController : MonoBehaviour {
 
     private void Spawn(Vector2[] spawnPointArray, GameObject item, bool y)
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < spawnPointArray.Length; i++)
         {
             if (spawnPointArray[i].x != 0)
             {

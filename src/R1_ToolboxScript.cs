@@ -73,7 +73,7 @@ public class R1_ToolboxScript : R1_3D_FurnitureScript {
 	private void DisplaySlots(bool arg){
 		button.GetComponent<R1_ToolboxButtonScript>().Enable(arg);
 		// Starts at 1, so the primary quad stays hidden.
-		for(int i = 1; i < 3; i++){
+		for(int i = 1; i < quadArray.Length; i++){
 			quadArray[i].GetComponent<R1_ToolboxSpriteScript>().Enable(arg);
 		}
 		// Opening or closing always resets the button to not ready, even if two matching items lie
